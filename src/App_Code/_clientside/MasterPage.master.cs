@@ -1,0 +1,21 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+
+public class client_side_webform_MasterPage : System.Web.UI.MasterPage
+{
+    protected Image Image1;
+    protected LinkButton LinkButton3;
+    protected LinkButton LinkButton4;
+    protected LinkButton LinkButton5;
+    protected HtmlForm form1;
+
+    protected void Page_Load(object sender, EventArgs e)
+    {
+
+    }
+}

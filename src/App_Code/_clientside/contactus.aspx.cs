@@ -1,0 +1,20 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+
+public class client_side_webform_contactus : System.Web.UI.MasterPage
+{
+    protected Image Image1;
+    protected LinkButton LinkButton3;
+    protected LinkButton LinkButton4;
+    protected HtmlForm form1;
+
+    protected void Page_Load(object sender, EventArgs e)
+    {
+
+    }
+}
