@@ -1,0 +1,1 @@
+<%@ Page MasterPageFile="~/Mstpage.master" ValidateRequest="false" %>
