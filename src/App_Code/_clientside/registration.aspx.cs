@@ -163,13 +163,13 @@ public class client_side_webform_registration2 : System.Web.UI.MasterPage
     protected void dl_country_SelectedIndexChanged1(object sender, EventArgs e)
     {
         DropDownList2.SelectedIndex = -1;
-        DropDownList1.Items.Insert(0, "---Select---");
         showstate();
+        DropDownList1.Items.Insert(0, "---Select---");
     }
     protected void DropDownList1_SelectedIndexChanged1(object sender, EventArgs e)
     {
-        DropDownList2.Items.Insert(0, "---Select---");
         showcity();
+        DropDownList2.Items.Insert(0, "---Select---");
     }
     protected void txt_use_TextChanged(object sender, EventArgs e)
     {

@@ -1,0 +1,1 @@
+<%@ Page MasterPageFile="~/registration.master" %>
