@@ -1,0 +1,1 @@
+<%@ Page MasterPageFile="~/forgot_pass.master" %>
