@@ -22,6 +22,8 @@ public class admin_side_webform_home_MasterPage : System.Web.UI.MasterPage
     protected LinkButton LinkButton12;
     protected LinkButton LinkButton13;
     protected LinkButton LinkButton14;
+    protected TextBox TextBox1;
+    protected Button Button1;
     protected ContentPlaceHolder ContentPlaceHolder1;
     protected HtmlForm form1;
 
@@ -51,5 +53,10 @@ public class admin_side_webform_home_MasterPage : System.Web.UI.MasterPage
     {
         Session.Abandon();
         Response.Redirect("mainrunpage.aspx");
+    }
+    protected void Button1_Click(object sender, EventArgs e)
+    {
+        Session["prno"] = TextBox1.Text;
+        Response.Redirect("ticket1.aspx");
     }
 }
