@@ -14,6 +14,7 @@ namespace AjaxControlToolkit
             TextBox box = (TextBox)NamingContainer.FindControl(TargetControlID);
             box.TextMode = TextBoxMode.Date;
             box.Attributes["type"] = "date";
+            box.Attributes["value"] = box.Text;
             base.OnPreRender(e);
         }
     }
