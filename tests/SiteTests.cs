@@ -79,6 +79,8 @@ public class SiteTests
         Assert.Contains(">asha01</span>", browser.Html);
         await browser.Click("ctl00$LinkButton8");
         Assert.EndsWith("/mainrunpage.aspx", browser.Url);
+        await browser.Get("hompage_run_master.aspx", "mainrunpage.aspx");
+        Assert.EndsWith("/Session_Expire_Form.aspx", browser.Url);
         await browser.Get("registration.aspx");
         await browser.Click("ctl00$txt_use", "ctl00$txt_use", "asha01");
         Assert.Contains("User Name Is Allready Exist :- asha01", browser.Html);
