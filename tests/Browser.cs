@@ -43,7 +43,7 @@ public class Browser
 
     async Task Send(HttpRequestMessage request)
     {
-        Response = await client.SendAsync(request);
+        Response = (await client.SendAsync(request)).EnsureSuccessStatusCode();
         Url = Response.RequestMessage.RequestUri.ToString();
         Html = await Response.Content.ReadAsStringAsync();
     }

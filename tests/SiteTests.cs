@@ -17,6 +17,8 @@ public class SiteTests
         await browser.Post("registration.aspx", "__EVENTTARGET", "ctl00$LinkButton2");
         await browser.Click("ctl00$dl_country", "ctl00$dl_country", "2");
         Assert.DoesNotContain("Gujarat", browser.Html);
+        await browser.Click("ctl00$dl_country", "ctl00$dl_country", "---Select---");
+        await browser.Click("ctl00$dl_country", "ctl00$dl_country", "2");
         await browser.Click("ctl00$DropDownList1", "ctl00$DropDownList1", "3");
         Assert.Contains("Kathmandu", browser.Html);
         Assert.DoesNotContain("Pokhara", browser.Html);
@@ -56,6 +58,8 @@ public class SiteTests
     [Fact]
     public async Task AdministratorSignsIn()
     {
+        await browser.Get("homepage.aspx", "mainrunpage.aspx");
+        Assert.EndsWith("/Session_Expire_Form.aspx", browser.Url);
         await SignIn("RALLEVIA", "<admin-password>");
         Assert.EndsWith("/homepage.aspx", browser.Url);
         Assert.Contains(">RALLEVIA</span>", browser.Html);

@@ -38,6 +38,10 @@ public class home_MasterP : System.Web.UI.MasterPage
         {
             Response.Redirect("mainrunpage.aspx");
         }
+        if (Session["kuid"] == null)
+        {
+            Response.Redirect("Session_Expire_Form.aspx");
+        }
 
         l1.Text = Session["kuid"].ToString();
     }

@@ -49,7 +49,13 @@ public class datalayer
         cmd.Parameters.AddWithValue("@city", d.city);
         cmd.Parameters.AddWithValue("@email_id", d.email_id);
         con.Open();
-        cmd.ExecuteNonQuery();
-        con.Close();
+        try
+        {
+            cmd.ExecuteNonQuery();
+        }
+        finally
+        {
+            con.Close();
+        }
     }
 }

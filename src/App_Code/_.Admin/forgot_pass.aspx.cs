@@ -122,6 +122,10 @@ public class admin_side_webform_forgot_pass : System.Web.UI.MasterPage
         {
             Response.Write(ex.Message);
         }
+        finally
+        {
+            con.Close();
+        }
     }
     protected void Button3_Click(object sender, EventArgs e)
     {

@@ -45,6 +45,7 @@ public class admin_side_webform_Mainmasterpage : System.Web.UI.MasterPage
         {
             Session["uid"] = TextBox1.Text;
             Session.Timeout = 1;
+            con.Close();
             Response.Redirect("hompage_run_master.aspx");
         }
         else
@@ -52,8 +53,8 @@ public class admin_side_webform_Mainmasterpage : System.Web.UI.MasterPage
             Label1.Text = "Invalid Username & Password";
         }
         con.Close();
-        string U_Name = "RALLEVIA";
-        string PWD = "<admin-password>";
+        string U_Name = ConfigurationManager.AppSettings["admin_user"];
+        string PWD = ConfigurationManager.AppSettings["admin_password"];
         if (TextBox1.Text == U_Name && TextBox2.Text == PWD)
         {
             Session["kuid"] = TextBox1.Text;

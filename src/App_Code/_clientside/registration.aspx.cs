@@ -94,7 +94,7 @@ public class client_side_webform_registration2 : System.Web.UI.MasterPage
     {
 
         datalayer d = new datalayer();
-        d.cnt_id = Convert.ToInt32(dl_country.SelectedItem.Value);
+        int.TryParse(dl_country.SelectedItem.Value, out d.cnt_id);
         DropDownList1.DataSource = d.state_bind(d);
         DropDownList1.DataTextField = "state_name";
         DropDownList1.DataValueField = "state_id";
@@ -105,7 +105,7 @@ public class client_side_webform_registration2 : System.Web.UI.MasterPage
     public void showcity()
     {
         datalayer d = new datalayer();
-        d.stateid = Convert.ToInt32(DropDownList1.SelectedItem.Value);
+        int.TryParse(DropDownList1.SelectedItem.Value, out d.stateid);
         DropDownList2.DataSource = d.city_bind(d);
         DropDownList2.DataTextField = "city_name";
         DropDownList2.DataValueField = "city_id";
@@ -190,6 +190,7 @@ public class client_side_webform_registration2 : System.Web.UI.MasterPage
             Label5.Text = "";
             txt_password.Focus();
         }
+        con.Close();
     }
     protected void dl_sq_SelectedIndexChanged(object sender, EventArgs e)
     {
