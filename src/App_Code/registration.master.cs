@@ -69,7 +69,7 @@ public class client_side_webform_registration2 : System.Web.UI.MasterPage
         {
             Label3.Visible = false;
             TxtOwnQuestion.Visible = false;
-            shownt();
+            showcountry();
             dl_country.Items.Insert(0, "---Select---");
             DropDownList1.Items.Insert(0, "---Select---");
             DropDownList2.Items.Insert(0, "---Select---");
@@ -79,7 +79,7 @@ public class client_side_webform_registration2 : System.Web.UI.MasterPage
     }
 
 
-    public void shownt()
+    public void showcountry()
     {
 
         logiclayer al = new logiclayer();
