@@ -56,7 +56,7 @@ public class admin_side_webform_forgot_pass : System.Web.UI.MasterPage
             SqlCommand cmd = new SqlCommand(str, con);
             cmd.Parameters.AddWithValue("@Username", TextBox1.Text);
             SqlDataReader dr = cmd.ExecuteReader();
-            user = TextBox1.Text.ToString();
+            user = TextBox1.Text;
             Label1.Visible = true;
             l1.Visible = true;
             TextBox2.Visible = true;

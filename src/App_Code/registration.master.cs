@@ -181,8 +181,7 @@ public class client_side_webform_registration2 : System.Web.UI.MasterPage
         if (dr.Read())
         {
             Image3.Visible = false;
-            String Username = dr["Username"].ToString();
-            Label5.Text = "User Name Is Allready Exist :- " + Username.ToString();
+            Label5.Text = "User Name Is Allready Exist :- " + dr["Username"];
         }
         else
         {
